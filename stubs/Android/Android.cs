@@ -54,7 +54,8 @@ public class Activity : Context
         XNamespace android = "http://schemas.android.com/apk/res/android";
         foreach (var e in XElement.Load(AppDomain.CurrentDomain.BaseDirectory + "Resources/layout/" + Name("Layout", layout) + ".axml").Elements())
         {
-            var view = (View)Activator.CreateInstance(Type.GetType("Android.Widget." + e.Name.LocalName) ?? typeof(Webkit.WebView));
+            var type = Type.GetType("Android.Widget." + e.Name.LocalName) ?? Type.GetType("Android.Webkit." + e.Name.LocalName);
+            var view = (View)Activator.CreateInstance(type);
             view.Name = e.Attribute(android + "id").Value.Split('/')[1];
             if (view is Widget.TextView text) text.Text = (string)e.Attribute(android + "text") ?? "";
             Views.Add(view);
