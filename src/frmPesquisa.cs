@@ -48,7 +48,7 @@ namespace CPVS
                 Publicas.Laboratorio = "";
                 Publicas.Produto = "";
                 Publicas.PrincipioAtivo = "";
-                this.Dispose();
+                this.Finish();
             };
             PesquisarDados();
 
@@ -76,6 +76,7 @@ namespace CPVS
         private void PesquisaProduto(string Opcao)
         {
             Button btnConsulta = FindViewById<Button>(Resource.Id.btnConsultaM);
+            btnConsulta.Click -= doneButto_Click;
             btnConsulta.Click += doneButto_Click;
             //LIMPA TABELAS
             Result.Clear();
@@ -129,6 +130,7 @@ namespace CPVS
 
 
             listview.ChoiceMode = Android.Widget.ChoiceMode.Single;
+            listview.ItemClick -= listview_ItemSelected;
             listview.ItemClick += new EventHandler<AdapterView.ItemClickEventArgs>(listview_ItemSelected);
             adp.SetDropDownViewResource(Android.Resource.Layout.SimpleListItemChecked);
             listview.Adapter = adp;

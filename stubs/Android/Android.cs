@@ -43,7 +43,6 @@ public class Activity : Context
     protected virtual void OnCreate(Bundle bundle) { }
     public virtual void OnBackPressed() => Finish();
     public void Finish() => Stack.Remove(this);
-    public void Dispose() { } // the screen stays
     public void StartActivity(Intent intent)
     {
         Stack.Add((Activity)Activator.CreateInstance(intent.Activity));
