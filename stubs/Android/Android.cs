@@ -142,7 +142,7 @@ static class Phone
     {
         Console.InputEncoding = Console.OutputEncoding = new System.Text.UTF8Encoding(false);
         new Activity().StartActivity(new Intent(null, typeof(Phone).Assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)));
-        for (string line = ""; line != null && Activity.Stack.Count > 0; line = Console.ReadLine())
+        for (string line = ""; line != null; line = Console.ReadLine())
         {
             var top = Activity.Stack.Last();
             string[] words = line.Trim().Split(new[] { ' ' }, 2);
