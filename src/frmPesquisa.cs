@@ -76,8 +76,8 @@ namespace CPVS
         private void PesquisaProduto(string Opcao)
         {
             Button btnConsulta = FindViewById<Button>(Resource.Id.btnConsultaM);
-            btnConsulta.Click -= doneButto_Click;
-            btnConsulta.Click += doneButto_Click;
+            btnConsulta.Click -= btnConsulta_Click;
+            btnConsulta.Click += btnConsulta_Click;
             //LIMPA TABELAS
             Result.Clear();
 
@@ -154,7 +154,7 @@ namespace CPVS
                 return;
             }
         }
-        private void doneButto_Click(object sender, System.EventArgs e)
+        private void btnConsulta_Click(object sender, System.EventArgs e)
         {
             Intent it = new Intent(this, typeof(frmBula));
             StartActivity(it);
