@@ -140,13 +140,12 @@ namespace CPVS
             //RecuperaNomePosicao
             var listView = (ListView)sender;
             {
-                string toPrint = string.Format("{0}", listView.GetItemAtPosition(e.Position));
-                string toPrint2 = string.Format("{0}", listView.GetItemAtPosition(e.Position));
+                string nome = string.Format("{0}", listView.GetItemAtPosition(e.Position));
 
 
                 for (int i = 0; i < Result.Tables[0].Rows.Count; i++)
                 {
-                    if (Result.Tables[0].Rows[i]["nome"].ToString() == toPrint2)
+                    if (Result.Tables[0].Rows[i]["nome"].ToString() == nome)
                     {
                         Publicas.ProdutoBula = Result.Tables[0].Rows[i]["codproduto"].ToString();
                     }
