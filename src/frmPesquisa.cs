@@ -82,31 +82,31 @@ namespace CPVS
             Result.Clear();
 
             //WEBSERVICE
-            CPVS.MyWebService.wsMobile teste = new CPVS.MyWebService.wsMobile();
-            teste.Url = "http://www.vetcatalog.example/webmobile/wsmobile.asmx";
+            CPVS.MyWebService.wsMobile servico = new CPVS.MyWebService.wsMobile();
+            servico.Url = "http://www.vetcatalog.example/webmobile/wsmobile.asmx";
 
             //CARREGA PRODUTOS
             if (Opcao == "1")
             {
-                Result = teste.ListaProdutosD(Publicas.Produto);
+                Result = servico.ListaProdutosD(Publicas.Produto);
 
             }
             //CARREGA LABORATÓRIOS
             if (Opcao == "2")
             {
-                Result = teste.ListaProdutosPorLaboratorioD(Publicas.Laboratorio);
+                Result = servico.ListaProdutosPorLaboratorioD(Publicas.Laboratorio);
 
             }
             //CARREGA INDICAÇÃO
             if (Opcao == "3")
             {
-                Result = teste.ListaProdutosPorIndicacaoD(Publicas.Indicacao);
+                Result = servico.ListaProdutosPorIndicacaoD(Publicas.Indicacao);
             }
 
             //CARREGA PRINCIPIO ATIVO
             if (Opcao == "4")
             {
-                Result = teste.ListaProdutosPorPrincpioAtivoD(Publicas.PrincipioAtivo);
+                Result = servico.ListaProdutosPorPrincpioAtivoD(Publicas.PrincipioAtivo);
 
             }
             if (Result.Tables[0].Rows.Count == 0)
@@ -224,9 +224,9 @@ namespace CPVS
         private void MostraWeb()
         {
 
-            CPVS.MyWebService.wsMobile teste = new CPVS.MyWebService.wsMobile();
-            teste.Url = "http://www.vetcatalog.example/webmobile/wsmobile.asmx";
-            var website = teste.DadosProdutoCodigo(Publicas.ProdutoBula);
+            CPVS.MyWebService.wsMobile servico = new CPVS.MyWebService.wsMobile();
+            servico.Url = "http://www.vetcatalog.example/webmobile/wsmobile.asmx";
+            var website = servico.DadosProdutoCodigo(Publicas.ProdutoBula);
 
             string extStorePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             string path = System.IO.Path.Combine(extStorePath, "bula.htm");
