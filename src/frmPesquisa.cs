@@ -131,7 +131,7 @@ namespace CPVS
 
             listview.ChoiceMode = Android.Widget.ChoiceMode.Single;
             listview.ItemClick -= listview_ItemSelected;
-            listview.ItemClick += new EventHandler<AdapterView.ItemClickEventArgs>(listview_ItemSelected);
+            listview.ItemClick += listview_ItemSelected;
             adp.SetDropDownViewResource(Android.Resource.Layout.SimpleListItemChecked);
             listview.Adapter = adp;
         }
